@@ -1,0 +1,43 @@
+namespace GameAnalyticsSDK
+{
+    /// <summary>
+    /// Severity levels for error events; Undefined, with value 0, is the unset default.
+    /// </summary>
+    public enum GAErrorSeverity
+    {
+        Undefined = 0,
+        Debug = 1,
+        Info = 2,
+        Warning = 3,
+        Error = 4,
+        Critical = 5
+    }
+
+    public enum GAGender
+    {
+        Undefined = 0,
+        male = 1,
+        female = 2
+    }
+
+    /// <summary>
+    /// Progression event states; Start, Complete and Fail mark a level attempt.
+    /// </summary>
+    public enum GAProgressionStatus
+    {
+        Undefined = 0,
+        Start = 1,
+        Complete = 2,
+        Fail = 3
+    }
+
+    /// <summary>
+    /// Source adds currency and Sink spends it.
+    /// </summary>
+    public enum GAResourceFlowType
+    {
+        Undefined = 0,
+        Source = 1,
+        Sink = 2
+    }
+}
