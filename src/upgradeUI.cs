@@ -274,8 +274,8 @@ public class upgradeUI : MonoBehaviour
 
 
     /// <summary>
-    /// Opens the ad menu and starts a request. The buttons stay hidden until a result arrives,
-    /// except in the no-ad case, where neither is re-enabled.
+    /// Opens the ad menu and starts a request. The buttons stay hidden until a result arrives:
+    /// an available ad enables both, no ad, an error or no network only the return button.
     /// </summary>
     public void startTpscne()
     {
@@ -308,6 +308,7 @@ public class upgradeUI : MonoBehaviour
             Debug.Log("No ad avail");
             adviewtext.text = "ﺪﯿﻨﻛ ﻥﺎﺤﺘﻣﺍ ﺍﺩﺪﺠﻣ ...ﺩﺭﺍﺪﻧ ﺩﻮﺟﻭ ﺶﯾﺎﻤﻧ ىﺍﺮﺑ ﯽﻐﯿﻠﺒﺗ";
             GameAnalytics.NewDesignEvent("Not Available AD");
+            returnbutton.SetActive(true);
         },
             error =>
             {

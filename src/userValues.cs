@@ -36,9 +36,10 @@ public class userValues : MonoBehaviour {
 		// This keeps the object alive across scene loads, so upgradeUI can find it by name in
 		// later scenes.
 		DontDestroyOnLoad(gameObject);
-		// This key is never written here; GetInt returns 0 when it is missing. While it is at most
-		// 1, every start resets the saved progress.
-		int run= PlayerPrefs.GetInt ("runCOunterString");
+		// This start is counted first, so the first start ever begins a new game and saves it,
+		// and every later start loads the saved progress.
+		int run= PlayerPrefs.GetInt ("runCOunterString")+1;
+		PlayerPrefs.SetInt ("runCOunterString",run);
 		if(run<=1){
 			money=500;
 			lvl=1;
