@@ -76,7 +76,7 @@ public class upgradeUI : MonoBehaviour
             if (result.completed && result.rewarded)
             {
                 Debug.Log("Rewarded");
-                GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Success ADVIEW");
+                GameAnalytics.NewDesignEvent("Success ADVIEW");
 
                 // The buttons are hidden before the scene load so the player cannot trigger a
                 // second show or return while loading.
